@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Microsoft.Xna.Framework;
+using Editor.SpriteClasses;
+using Microsoft.Xna.Framework.Content;
+namespace RPG.Abilities
+{
+    class LightPulse : Ability
+    {
+        public LightPulse(ContentManager content)
+        {
+
+            AbilityName = "LIGHTPULSE";
+            AbilitySprites = new List<String>();
+            animcounter = 4;
+            for (int i = 1; i < 11; i++)
+            {
+                AbilitySprites.Add("Abilities/Light/air-blast_" + i);
+            }
+
+            currentSprite = new Sprite(new Vector2(1000, 1000), 1,AbilitySprites.First(), content);
+            ManaCost = 40;
+            MoveDamage = 90;
+            element = ELEMENT.LIGHT;
+            movetype = MOVETYPE.MAGICAL;
+            soundfile = 20;
+            soundplay = 1;
+        }
+
+        public override void PerformMove(PlayerUnits.Unit User, PlayerUnits.Unit Target, Sprite uSprite, Sprite tSprite, ref bool Finished)
+        {
+            currentSprite.Position = tSprite.Position;
+            base.PerformMove(User, Target, uSprite, tSprite, ref Finished);
+        }
+    }
+}

@@ -1,0 +1,60 @@
+using System;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Content;
+using Editor.SpriteClasses;
+using RPG.Player;
+using RPG.Area.Logic;
+
+namespace RPG.Area.NPC
+{
+    class Man8 : NPCBase
+    {
+        public Man8(Vector2 Coordinate, ContentManager theContentManager, NPCTYPE type, String NPCTextFile)
+            : base(theContentManager, NPCTextFile)
+        {
+            left[0] = "NPC/Man8/257";
+            left[1] = "NPC/Man8/256";
+            left[2] = "NPC/Man8/256";
+
+            right[0] = "NPC/Man8/259";
+            right[1] = "NPC/Man8/258";
+            right[2] = "NPC/Man8/258";
+
+            front[0] = "NPC/Man8/254";
+            front[1] = "NPC/Man8/255";
+            front[2] = "NPC/Man8/255";
+
+            back[0] = "NPC/Man8/252";
+            back[1] = "NPC/Man8/253";
+            back[2] = "NPC/Man8/253";
+
+            Coord = Coordinate;
+            TYPE = type;
+
+            int rndNumber = GameLogic.GlobalRandom.Next(4);
+            if (rndNumber == 0)
+            {
+                currentSprite = new Sprite(new Vector2(Coord.X * 64, Coord.Y * 64), .75f, left[0], theContentManager);
+            }
+            else if (rndNumber == 1)
+            {
+                currentSprite = new Sprite(new Vector2(Coord.X * 64, Coord.Y * 64), .75f, right[0], theContentManager);
+            }
+            else if (rndNumber == 2)
+            {
+                currentSprite = new Sprite(new Vector2(Coord.X * 64, Coord.Y * 64), .75f, front[0], theContentManager);
+            }
+            else
+            {
+                currentSprite = new Sprite(new Vector2(Coord.X * 64, Coord.Y * 64), .75f, back[0], theContentManager);
+            }
+        }
+
+        public override void Update(CPlayer player, ref int[,] Collisions, ref Editor.SpriteClasses.MapArea.MAPTILES[,] tiles, ref bool canMove, ref bool StartBattle)
+        {
+            base.Update(player, ref Collisions, ref tiles, ref canMove, ref StartBattle);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+namespace RPG.Area.NPC
+{
+    public enum NPCTYPE
+    {
+        DEFAULT, 
+
+        STATIC, 
+
+        MOVING, 
+
+        STATIONARY, 
+
+        MOVEEVENT
+    }
+}
