@@ -495,7 +495,7 @@ namespace RPG.Area
 
             if (this.MapFileName == "F43")
             {
-                this.mapLogic = new ForestFourTwo();
+                this.mapLogic = new ForestFourThree();
                 this.mapLogic.LoadLogic(theContentManager);
             }
 

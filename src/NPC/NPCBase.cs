@@ -10,6 +10,7 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 
 using Editor.SpriteClasses;
+using MapArea = Editor.SpriteClasses.MapArea;
 
 using RPG.Input;
 using RPG.Sound;
@@ -872,7 +873,7 @@ namespace RPG.Area.NPC
         private void SetUpNPCText(string NPCTextFile)
         {
             NPCTEXT = "";
-            NPCTEXTLINES = File.ReadAllLines(Environment.CurrentDirectory + "\\DATA\\NPC\\" + NPCTextFile + ".txt");
+            NPCTEXTLINES = File.ReadAllLines((Environment.CurrentDirectory + "/DATA/NPC/" + NPCTextFile + ".txt").Replace('\\', '/'));
             this.lineNum = NPCTEXTLINES.Count();
             pageNum = lineNum / 3;
             if (lineNum % 3 != 0)

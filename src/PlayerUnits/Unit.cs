@@ -11,9 +11,9 @@ namespace RPG.PlayerUnits
     public class Unit
     {
         public enum Status
-       {NONE, POISON, BADPOISON, BURN, SEVEREBURN, CURSE, REGEN, HEXED, MEGAHEXED};
+       {NONE, POISON, BADPOISON, BURN, SEVEREBURN, CURSE, REGEN, HEXED, MEGAHEXED, AFFLICTED};
         public enum ELEMENT
-        {FIRE, NATURE, WATER, NORMAL, EARTH, WIND, LIGHTNING, LIGHT, DARK};
+        {FIRE, NATURE, WATER, NORMAL, EARTH, WIND, LIGHTNING, LIGHT, DARK, ICE};
         //Status flag allows only one status per unit
         public Status STATUS = Status.NONE;
         public int CriticalMultiplier = 10;

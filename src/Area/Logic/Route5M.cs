@@ -1,4 +1,5 @@
 using RPG.Player;
+using Rival = RPG.Area.NPC.Rival;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using RPG.Area.NPC;

@@ -4,6 +4,7 @@ using Microsoft.Xna.Framework;
 using RPG.Items;
 using RPG.Player;
 using Editor.SpriteClasses;
+using MapArea = Editor.SpriteClasses.MapArea;
 using RPG.Menu;
 using RPG.Input;
 using RPG.Sound;

@@ -4,11 +4,11 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Editor.SpriteClasses;
+using MapArea = Editor.SpriteClasses.MapArea;
 using RPG.Area;
 using RPG.Area.Logic;
 using RPG.Teleports;
@@ -121,11 +121,11 @@ namespace RPG
         {
             SPECIAL = false;
             rand = new Random();
-            File.WriteAllText(Environment.CurrentDirectory + "\\LOG.txt", "");
+            File.WriteAllText(Environment.CurrentDirectory + "/LOG.txt", "");
             LOGMESSAGE("Initialising");
-            if(!System.IO.Directory.Exists("C:/ProgramData/Enche"))
+            if(!System.IO.Directory.Exists(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Enche")))
             {
-                System.IO.Directory.CreateDirectory("C:/ProgramData/Enche");
+                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Enche"));
             }
            
             graphics.GraphicsDevice.DeviceReset += new EventHandler<EventArgs>(GraphicsDevice_DeviceReset);
@@ -1742,7 +1742,7 @@ namespace RPG
             }
             if (LoadArea)
             {
-                File.AppendAllText(Environment.CurrentDirectory + "\\LOG.txt", "Loading new Area " + TP.NewFileName + "\r\n");
+                File.AppendAllText(Environment.CurrentDirectory + "/LOG.txt", "Loading new Area " + TP.NewFileName + "\r\n");
                 Vector2 xypos = TP.NewPosition;
                 string areaFile = TP.NewFileName;
                 if (oldFile == null)
@@ -2223,7 +2223,7 @@ namespace RPG
         }
         public void LOGMESSAGE(string msg)
         {
-            File.AppendAllText(Environment.CurrentDirectory + "\\LOG.txt", msg + "\r\n");
+            File.AppendAllText(Environment.CurrentDirectory + "/LOG.txt", msg + "\r\n");
         }
 
         public void SaveGame()

@@ -7,7 +7,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using BRIVIRIO.IO;
 using Editor.SpriteClasses.Tiles;
 using Editor.SpriteClasses;
 using RPG.Abilities;
@@ -20,6 +19,8 @@ namespace RPG.Player
     /// </summary>
     class CPlayer
     {
+        public enum Directions { LEFT, RIGHT, DOWN, UP };
+
         #region Properties
 
         public int Direction { get; set; }

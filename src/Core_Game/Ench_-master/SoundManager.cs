@@ -6,6 +6,16 @@ using System.Linq;
 
 namespace RPG.Sound
 {
+    static public class SoundFiles
+    {
+        public const int BATTLE_MENUCONFIRM = 3;
+    }
+
+    static public class SoundList
+    {
+        public const int BATTLESTART = 0;
+    }
+
     static public class SoundManager
     {
         static public int CurrentBGM;

@@ -5,9 +5,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
-using RPG.Ability_Library;
-using API;
-using BRIVIRIO.IO;
 using Editor.SpriteClasses;
 #endregion
 

@@ -1,7 +1,10 @@
+using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 namespace RPG.Input
 {
+    public enum Direction { Down = 2 };
+
     public static class UserInput
     {
         public static Keys STARTKEY = Keys.Enter;

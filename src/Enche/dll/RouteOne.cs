@@ -1,4 +1,5 @@
 using Microsoft.Xna.Framework.Content;
+using Rival = RPG.Area.NPC.Rival;
 using Microsoft.Xna.Framework;
 using RPG.Player;
 using Editor.SpriteClasses.MapArea;

@@ -6,12 +6,8 @@ using RPG.Player;
 using Editor.SpriteClasses.MapArea;
 using RPG.Items;
 using RPG.Input;
-using RPG.Area.MapLoaders;
-using RPG.GameFactory;
-using Editor.MapDesign;
 using System.IO;
 using Editor.SpriteClasses;
-using Editor.SpriteClasses.CollisionArea;
 using RPG.Area.NPC;
 
 namespace RPG.Area.Logic

@@ -11,9 +11,7 @@ using Editor.SpriteClasses;
 using RPG.Sound;
 using RPG.Area;
 using RPG.Input;
-using RPG.Reader;
 using RPG.Player;
-using RPG.Graphics;
 using RPG.Abilities;
 
 namespace RPG.PlayerUnits

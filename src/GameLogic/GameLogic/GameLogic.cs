@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Input.Touch;
-using RPG.DisplayObjects;
 
 namespace RPG.Area.Logic
 {
@@ -34,7 +32,7 @@ namespace RPG.Area.Logic
                 LogicDictionary.Add(splitStr[0], Convert.ToBoolean(Convert.ToInt32(splitStr[1])));
             }
 
-            attABS = System.Environment.CurrentDirectory + "\\DATA\\GAMEDATA\\DataDefault.rpg";
+            attABS = System.Environment.CurrentDirectory + "/DATA/GAMEDATA/DataDefault.rpg";
             test = System.IO.File.ReadAllLines(attABS);
 
             foreach (string s in test)
@@ -51,7 +49,7 @@ namespace RPG.Area.Logic
         public static void LoadDefaultLogic()
         {
             LogicDictionary = new Dictionary<string, bool>();           
-            string attABS = System.Environment.CurrentDirectory + "\\DATA\\GAMEDATA\\DataDefault.rpg";
+            string attABS = System.Environment.CurrentDirectory + "/DATA/GAMEDATA/DataDefault.rpg";
 
             string[] test = System.IO.File.ReadAllLines(attABS);
 

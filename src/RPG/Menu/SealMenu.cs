@@ -5,27 +5,14 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Editor.SpriteClasses;
-using RPG.Equipment;
 using RPG.EquipItems;
-using RPG.StatusEffects;
 using RPG.Input;
 using RPG.Area;
-using RPG.Graphic;
-using RPG.Item;
 using RPG.Player;
-using RPG.CItem;
-using RPG.GUI;
-using RPG.SkillProperty;
-using RPG.Battle;
 using RPG.Sound;
-using RPG.CUnit;
 using Microsoft.Xna.Framework.Graphics;
 using RPG.Items;
-using RPG.Menu.ShrineMenu;
-using RPG.SkillManager;
-using RPG.StatusEffects;
 using RPG.Items;
-using RPG.GUI.BattleGUI;
 
 
 namespace RPG.Menu

@@ -1,4 +1,5 @@
 using System;
+using Rival = RPG.Area.NPC.Rival;
 using RPG.Player;
 using RPG.Area.NPC;
 using Editor.SpriteClasses.MapArea;

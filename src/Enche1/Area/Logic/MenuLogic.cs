@@ -4,14 +4,9 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
-using RPG.Sprites;
-using RPG.Tiles;
-using RPG.GUI;
 using RPG.Area.NPC;
 using RPG.Input;
-using RPG.Battling;
 using RPG.Sound;
-using RPG.Shops;
 using Editor.SpriteClasses;
 using Editor.SpriteClasses.MapArea;
 using RPG.Player;

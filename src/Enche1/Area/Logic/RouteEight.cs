@@ -8,12 +8,8 @@ using Editor.SpriteClasses.MapArea;
 
 using RPG.Input;
 using RPG.Player;
-using RPG.GUI;
-using RPG.Sprites;
-using RPG.Tiles;
 using Microsoft.Xna.Framework.Input;
 using RPG.Items;
-using RPG.Save;
 
 namespace RPG.Area.Logic
 {

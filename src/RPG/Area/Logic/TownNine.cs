@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using Editor.SpriteClasses;
+using MapArea = Editor.SpriteClasses.MapArea;
 using Microsoft.Xna.Framework.Content;
 using RPG.Area.NPC;
 using Microsoft.Xna.Framework.Graphics;

@@ -4,6 +4,7 @@ using RPG.Area.NPC;
 using RPG.Items;
 using RPG.Player;
 using Editor.SpriteClasses;
+using MapArea = Editor.SpriteClasses.MapArea;
 
 namespace RPG.Area.Logic
 {

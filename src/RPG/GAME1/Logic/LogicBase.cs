@@ -5,20 +5,13 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Media;
 using RPG.Area.NPC;
 using System.IO;
 using Editor.SpriteClasses;
-using GameLibrary;
+using MapArea = Editor.SpriteClasses.MapArea;
 using RPG.Player;
-using RPG.Battle;
-using GameLibrary.Sound;
-using GameLibrary.Tiles;
-using GameLibrary.Music;
-using GameLibrary.Dialog;
-using GameLibrary.DamageEffect;
 using RPG.Items;
 namespace RPG.Area.Logic
 {

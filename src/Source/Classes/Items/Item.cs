@@ -260,7 +260,7 @@ namespace RPG.Items
     }
     class ItemObject
     {
-        public ItemObject(string logicName, PickUpItem item)
+        public ItemObject(string logicName, ItemBase item)
         {
             LogicName = logicName;
             Item = item;
@@ -275,7 +275,7 @@ namespace RPG.Items
         }
 
         public string LogicName { get; set; }
-        public PickUpItem Item { get; set; }
+        public ItemBase Item { get; set; }
 
     }
     class ObtainedItem : ItemBase

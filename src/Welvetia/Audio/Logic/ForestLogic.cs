@@ -1,16 +1,15 @@
 using System;
+using Rival = RPG.Player.Rival;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using RPG.Area.NPC;
-using RPG.Components;
 using RPG.Items;
 using RPG.PlayerUnits;
 using Editor.SpriteClasses.MapArea;
 using RPG.Player;
-using RPG.Area.MenuBar;
 
 namespace RPG.Area.Logic
 {

@@ -2,8 +2,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using RPG.Area.NPC;
-using RPG.Components;
-using RPG.Dialogue;
 using RPG.Items;
 using RPG.PlayerUnits;
 using RPG.Player;

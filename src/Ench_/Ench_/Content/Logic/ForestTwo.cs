@@ -1,13 +1,11 @@
 using System;
+using Rival = RPG.Player.Rival;
 using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using RPG.Player;
 using RPG.Area.NPC;
-using RPG.Sprites;
 using Microsoft.Xna.Framework.Graphics;
-using RPG.Data;
-using RPG.Menus;
 using RPG.Sound;
 using RPG.Abilities;
 using RPG.PlayerUnits;

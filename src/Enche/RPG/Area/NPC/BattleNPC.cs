@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework;
 using RPG.Area.Logic;
-using RPG.Area.Movement;
 using RPG.Input;
 using RPG.Menu;
 using RPG.Player;
@@ -43,7 +42,7 @@ namespace RPG.Area.NPC
                 npc.SETTEXT(NPCTextFile1);
             }
             TextFile2 = NPCTextFile2;
-            string[] temp = File.ReadAllLines(Environment.CurrentDirectory + "\\DATA\\NPC\\BATTLENPC\\" + PartyTextFile + ".txt");
+            string[] temp = File.ReadAllLines((Environment.CurrentDirectory + "/DATA/NPC/BATTLENPC/" + PartyTextFile + ".txt").Replace('\\', '/'));
 
             PartyNum = int.Parse(temp[0]);
             int indexCounter = 1;

@@ -9,8 +9,6 @@ using RPG.Items;
 using RPG;
 using Editor.SpriteClasses.MapArea;
 using RPG.Player;
-using RPG.Battle;
-using RPG.Screen;
 #endregion
 
 namespace RPG.Area.Logic

@@ -53,7 +53,7 @@ namespace RPG.Area.NPC
                 {
                     Collisions[(int)player.Coord.X, (int)player.Coord.Y] = 1;
                     
-                    Logic.CPathfinding newPath = new Logic.CPathfinding(
+                    CPathfinding newPath = new CPathfinding(
                         Coord,
                         Destination,
                         Collisions, 100, 100);

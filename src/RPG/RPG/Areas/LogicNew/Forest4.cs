@@ -273,7 +273,7 @@ namespace RPG.Area.Logic
                     }
                 }
             }
-            if (!RPG.GlobalData.BATTLING)
+            if (!RPG.Area.GlobalData.BATTLING)
             {
                 if (DoOnce == 0 && !StartBattle)
                 {

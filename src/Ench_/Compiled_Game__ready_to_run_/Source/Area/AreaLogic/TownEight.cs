@@ -4,7 +4,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -284,7 +283,7 @@ namespace RPG.Area.Logic
                         {
                             if (RPG.Input.UserInput.OK())
                             {
-                                RPG.GlobalData.PERFORMRESTIN = true;
+                                RPG.Area.GlobalData.PERFORMRESTIN = true;
                                 inputcounter = 0;
                             }
                         }

@@ -2,7 +2,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
@@ -11,11 +10,10 @@ using Microsoft.Xna.Framework.Input.Touch;
 namespace RPG.Area.Logic
 {
     using NPC;
+    using Rival = RPG.Area.NPC.Rival;
     using Items;
     using Player;
-    using Overworld;
     using Microsoft.Xna.Framework.Content;
-    using DisplayObjects;
     using Editor.SpriteClasses.MapArea;
 
 

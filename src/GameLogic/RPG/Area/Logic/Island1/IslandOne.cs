@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
@@ -9,10 +8,10 @@ using Microsoft.Xna.Framework.Input.Touch;
 namespace RPG.Area.Logic
 {
     using NPC;
+    using Rival = RPG.Area.NPC.Rival;
     using Microsoft.Xna.Framework.Content;
-    using Overworld;
-    using DisplayObjects;
     using Editor.SpriteClasses.MapArea;
+    using RPG.Player;
 
 
     class IslandOne : LogicBase

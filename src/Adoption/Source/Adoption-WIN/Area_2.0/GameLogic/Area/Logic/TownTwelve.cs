@@ -1,10 +1,10 @@
 using System.Collections.Generic;
+using Rival = RPG.Area.NPC.Rival;
 using System.Linq;
 
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -13,9 +13,7 @@ using RPG.Player;
 using RPG.Items;
 using RPG.Input;
 using RPG.Menu;
-using RPG.Effects;
 
-using RPG.Effects.Movement;
 
 using RPG.Area.NPC;
 
