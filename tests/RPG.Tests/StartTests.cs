@@ -8,7 +8,7 @@ namespace RPG.Tests
         [Fact]
         public void GameStartsOnTitleMenuOverABackdropArea()
         {
-            using (var game = Play.Start())
+            var game = Play.Start();
             {
                 Play.Frames(game, 30);
                 Assert.True(Play.Get<bool>(game, "FRONTEND"));

@@ -19,7 +19,7 @@ namespace RPG.Player
     /// </summary>
     class CPlayer
     {
-        public enum Directions { LEFT, RIGHT, DOWN, UP };
+        public enum Directions { RIGHT, LEFT, UP, DOWN };
 
         #region Properties
 
