@@ -46,7 +46,7 @@ namespace RPG.Tests
         }
 
         // The keys MonoGame reports as held: the list SDL's key events fill.
-        static List<Keys> Held
+        public static List<Keys> Held
         {
             get { return (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null); }
         }
