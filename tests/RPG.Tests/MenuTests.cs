@@ -54,6 +54,30 @@ namespace RPG.Tests
         }
 
         [Fact]
+        public void PartyMenuEquipsASealAndTeachesAMoveFromTheBags()
+        {
+            var game = Play.NewGame();
+            Play.SkipIntro(game);
+            var p = Play.Get<CPlayer>(game, "p");
+            var beo = p.Party.Single();
+            p.AddSeal("KNIGHTSEAL", 1);
+            p.AddMoveToBag(RPG.Abilities.Ability.getMoveFromString("ROAR"), 1);
+            foreach (var key in new[] { Keys.Enter, Keys.E, Keys.E,     // side menu, party, BEO
+                                        Keys.S, Keys.S, Keys.E,         // its moves and seal
+                                        Keys.E, Keys.E,                 // the seal slot: KNIGHTSEAL
+                                        Keys.S, Keys.S, Keys.S, Keys.E, // the third move slot
+                                        Keys.E })                       // ROAR
+            {
+                Play.Tap(game, key);
+                Play.Frames(game, 30);
+            }
+            Assert.Equal("KNIGHTSEAL", beo.Seal.SealName);
+            Assert.False(CPlayer.SealBag.ContainsKey("KNIGHTSEAL"));
+            Assert.Equal("ROAR", beo.MoveSet[2].AbilityName);
+            Assert.False(CPlayer.MoveBag.ContainsKey("ROAR"));
+        }
+
+        [Fact]
         public void SettingsSwitchTheBattleModeToTime()
         {
             var game = Play.NewGame();
