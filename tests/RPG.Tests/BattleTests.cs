@@ -5,15 +5,11 @@ using RPG.Area;
 using RPG.Area.NPC;
 using RPG.Player;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace RPG.Tests
 {
     public class BattleTests
     {
-        readonly ITestOutputHelper output;
-        public BattleTests(ITestOutputHelper output) { this.output = output; }
-
         // An overworld enemy of ROUTEONE steps next to the player.
         static void MeetOverworldEnemy(Game1 game)
         {
@@ -25,13 +21,11 @@ namespace RPG.Tests
             Play.Frames(game, 60);
         }
 
-        static void Fight(Game1 game, ITestOutputHelper output)
+        static void Fight(Game1 game)
         {
             for (int i = 0; i < 300 && (Play.Get<bool>(game, "inBattle") || Play.Get<bool>(game, "StartBattle")); i++)
             {
                 Play.Tap(game, Keys.E);
-                var b = Play.Get<object>(game, "BATTLE");
-                if (b != null && i % 10 == 0) output.WriteLine(i + " " + Play.Get<object>(b, "STATE") + " " + Play.Get<object>(b, "UserAction"));
             }
             Play.Frames(game, 60);
         }
@@ -47,7 +41,7 @@ namespace RPG.Tests
             int level = beo.Level;
             MeetOverworldEnemy(game);
             Assert.True(Play.Get<bool>(game, "inBattle"));
-            Fight(game, output);
+            Fight(game);
             Assert.False(Play.Get<bool>(game, "inBattle"));
             Assert.True(beo.Level > level);
         }
@@ -63,7 +57,7 @@ namespace RPG.Tests
             beo.Speed = 1;
             beo.CurrentHP = 1;
             MeetOverworldEnemy(game);
-            Fight(game, output);
+            Fight(game);
             Assert.Equal("MENUMAP", Play.Get<AreaMap>(game, "maparea").MapFileName);
             Assert.Equal(new Vector2(18, 72), p.Coord);
             Assert.Equal(beo.HP, beo.CurrentHP);
@@ -80,7 +74,7 @@ namespace RPG.Tests
             int exp = beo.CurrentEXP;
             MeetOverworldEnemy(game);
             Assert.NotNull(Play.Get<object>(game, "ATBBATTLE"));
-            Fight(game, output);
+            Fight(game);
             Assert.False(Play.Get<bool>(game, "inBattle"));
             Assert.True(beo.CurrentEXP > exp);
         }
@@ -104,7 +98,7 @@ namespace RPG.Tests
                 Play.Tap(game, Keys.E);
             var battle = Play.Get<RPG.BattleClasses.Battle>(game, "BATTLE");
             Assert.Equal(new[] { "SPARROW", "FUNG" }, Play.Get<System.Collections.Generic.List<RPG.PlayerUnits.Unit>>(battle, "EPARTY").Select(u => u.Name));
-            Fight(game, output);
+            Fight(game);
             Assert.True(RPG.Area.Logic.GameLogic.GetValue("BattleK2-1"));
             Assert.StartsWith("H-2", hunter.npc.Pages[0]);
         }

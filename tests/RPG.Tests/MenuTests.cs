@@ -6,15 +6,11 @@ using RPG.Area;
 using RPG.Area.Logic;
 using RPG.Player;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace RPG.Tests
 {
     public class MenuTests
     {
-        readonly ITestOutputHelper output;
-        public MenuTests(ITestOutputHelper output) { this.output = output; }
-
         [Fact]
         public void RestingInTheBedHealsThePartyAndMakesItTheHealSpot()
         {
@@ -105,7 +101,6 @@ namespace RPG.Tests
             Play.Tap(game, Keys.E);        // BUY
             Play.Frames(game, 30);
             Play.Tap(game, Keys.E);        // SALVE
-            output.WriteLine(p.Money + " " + CPlayer.Bag["SALVE"]);
             Assert.True(p.Money < 2000);
             Assert.Equal(6, CPlayer.Bag["SALVE"]);
             p.Money = 0;
