@@ -10,7 +10,7 @@ namespace RPG.Tests
     {
         public static readonly string[] Areas = "MENUMAP TESTFILE FOREST ROUTEONE TOWN2 ROUTETWO R3 R4 R5 R6 R7 R8 R9 R10 R11 T3 T4 T5 T6 T7 T8 T9 T10 T11 T12 LF F2 F3 F32 F4 F41 F42 F43 I1 I2 HH K1 K2 K3 K4 K5 K6 KT1 KE KE1".Split(' ');
 
-        public static readonly string SaveFile = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData), "Enche/SaveData.rpg");
+        public static readonly string SaveFile = System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), "Enche/SaveData.rpg");
 
         public static Game1 Start()
         {

@@ -123,9 +123,9 @@ namespace RPG
             rand = new Random();
             File.WriteAllText(Environment.CurrentDirectory + "/LOG.txt", "");
             LOGMESSAGE("Initialising");
-            if(!System.IO.Directory.Exists(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Enche")))
+            if(!System.IO.Directory.Exists(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Enche")))
             {
-                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Enche"));
+                System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "Enche"));
             }
            
             graphics.GraphicsDevice.DeviceReset += new EventHandler<EventArgs>(GraphicsDevice_DeviceReset);
@@ -299,7 +299,7 @@ namespace RPG
                         if (MenuSelection == 0)
                         {
                             string file = @"Enche/SaveData.rpg";
-                            string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
+                            string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData);
                             string filename = System.IO.Path.Combine(path, file);
                             if (File.Exists(filename))
                             {
@@ -2229,7 +2229,7 @@ namespace RPG
         public void SaveGame()
         {
             string file = @"Enche/SaveData.rpg";
-            string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
+            string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData);
             string filename = System.IO.Path.Combine(path, file);
             maparea.mapLogic.SAVEGAME.SetTalking();
             File.WriteAllText(filename, "");
@@ -2326,7 +2326,7 @@ namespace RPG
         {
 
             string file = @"Enche/SaveData.rpg";
-            string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
+            string path = System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData);
             string filename = System.IO.Path.Combine(path, file);
 
             return System.IO.File.ReadAllLines(filename);

@@ -21,7 +21,7 @@ namespace RPG.Area.Logic
             LogicDictionary = new Dictionary<string, bool>();
 
             string FilePath = "Enche/Data.rpg";
-            string attDir = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+            string attDir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             string attABS = System.IO.Path.Combine(attDir, FilePath);
 
             string[] test = System.IO.File.ReadAllLines(attABS);
@@ -63,7 +63,7 @@ namespace RPG.Area.Logic
         public static void SaveLogic()
         {
             string FilePath = "Enche/Data.rpg";
-            string attDir = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+            string attDir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             string attABS = System.IO.Path.Combine(attDir, FilePath);
 
             System.IO.File.WriteAllText(attABS, "");
