@@ -2028,6 +2028,10 @@ namespace RPG
                                 {
                                     i.itemSprite.Position = i.itemSprite.Position - new Vector2(xp, yp);
                                 }
+                                foreach (BattleNPC n in maparea.mapLogic.BattleNpcList)
+                                {
+                                    n.npc.currentSprite.Position = n.npc.currentSprite.Position - new Vector2(xp, yp);
+                                }
                                 manager.AddSprite(p.playerSprite);
                                 foreach (RPG.PlayerUnits.Unit u in p.Party)
                                 {
@@ -2155,6 +2159,10 @@ namespace RPG
                                 foreach (ItemBase i in maparea.mapLogic.ItemList)
                                 {
                                     i.itemSprite.Position = i.itemSprite.Position - new Vector2(xp, yp);
+                                }
+                                foreach (BattleNPC n in maparea.mapLogic.BattleNpcList)
+                                {
+                                    n.npc.currentSprite.Position = n.npc.currentSprite.Position - new Vector2(xp, yp);
                                 }
                                 manager.AddSprite(p.playerSprite);
                                 foreach (RPG.PlayerUnits.Unit u in p.Party)
