@@ -180,7 +180,10 @@ namespace RPG.BattleClasses
 
             DisplayStatus = false;
             UVfont = theContentManager.Load<SpriteFont>("NPCText");
+            HPMPfont = theContentManager.Load<SpriteFont>("HPMPText");
             INFO = theContentManager.Load<SpriteFont>("INFO");
+            UnitStatus = new Sprite(new Vector2(0, 0), 1, "Abilities/Status/none", theContentManager);
+            EnemyStatus = new Sprite(new Vector2(0, 0), 1, "Abilities/Status/none", theContentManager);
             
             BattleFinished = false;
             PerformFade = false;
