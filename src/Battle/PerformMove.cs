@@ -146,12 +146,15 @@ namespace RPG.BattleClasses
                     MoveDamage = (int)CalculateDamage(current, Target, move);
                 }
 
-                if (DamageCounter < MoveDamage +1)
+                if (DamageCounter < MoveDamage)
                 {
                     int dmg = (int)MoveDamage / 10;
 
                     if (dmg == 0)
                         dmg = 1;
+
+                    if (dmg > MoveDamage - DamageCounter)
+                        dmg = MoveDamage - DamageCounter;
 
                     if (move.movetype == Ability.MOVETYPE.MAGICAL ||move.movetype == Ability.MOVETYPE.PHYSICAL)
                         Target.TakeDamage(dmg);
