@@ -256,8 +256,11 @@ namespace RPG.BattleClasses
                 {
                     //clear any that may be queued with a dead unit
                     PerformMove DeadUser = MovePool.Where(m => m.User.CurrentHP <= 0).FirstOrDefault();
-                    if (DeadUser != null)
+                    while (DeadUser != null)
+                    {
                         MovePool.Remove(DeadUser);
+                        DeadUser = MovePool.Where(m => m.User.CurrentHP <= 0).FirstOrDefault();
+                    }
                     List<PerformMove> DeadTarget = MovePool.Where(m => m.Target.CurrentHP <= 0).ToList();
                     if (DeadTarget != null)
                         if (DeadTarget.Count() > 0)
