@@ -362,7 +362,14 @@ namespace RPG.Player
 
         public void AddItems(string item, int amount)
         {
-            Bag.Add(item, amount);
+            if (Bag.ContainsKey(item))
+            {
+                Bag[item] += amount;
+            }
+            else
+            {
+                Bag.Add(item, amount);
+            }
         }
 
         #endregion
