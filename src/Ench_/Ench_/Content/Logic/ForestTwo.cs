@@ -269,7 +269,7 @@ namespace RPG.Area.Logic
                 }
                 if (GameLogic.GetValue("Forest2General"))
                 {
-                    if (once)
+                    if (once && GenB != null)
                     {
                         GenB.npc.SETTEXT(GenB.TextFile2);
                         GenB1.npc.SETTEXT(GenB1.TextFile2);
