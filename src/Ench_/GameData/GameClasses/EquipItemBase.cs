@@ -145,7 +145,8 @@ namespace RPG.EquipItems
 
         public override void ApplyEffect(Unit unit)
         {
-            unit.BattleAtt += unit.Att/5;
+            unit.BattleDef += unit.Def/5;
+            unit.BattleMagDef += unit.MagDef/5;
             unit.BattleSpeed -= unit.Speed/5;
         }
     }
@@ -251,9 +252,9 @@ namespace RPG.EquipItems
 
         public override void ApplyEffect(Unit unit)
         {
-            unit.Speed += unit.Speed/5*2;
-            unit.Att -= unit.Att/5;
-            unit.MagAtt -= unit.MagAtt/5;
+            unit.BattleSpeed += unit.Speed/5*2;
+            unit.BattleAtt -= unit.Att/5;
+            unit.BattleMagAtt -= unit.MagAtt/5;
         }
     }
 
