@@ -333,11 +333,11 @@ namespace RPG.Area.NPC
                     //--------BATTLE
                     if (npc.StartBattle)
                     {
-                        if (NextCoord.X != 0)
+                        if (!DoPath && MoveCoords.Count > 0)
                         {
                             Collisions[(int)npc.Coord.X, (int)npc.Coord.Y] = 0;
+                            npc.Coord = NextCoord;
                         }
-                        npc.Coord = NextCoord;
                         SpecialNum = PartyNum;
                         specialMoves = Moves;
                         specialUnit = Units;
