@@ -100,6 +100,8 @@ namespace RPG.Area.Logic
             EnemyArray[7] = "GOBLIN SOLDIER";
             EnemyArray[8] = "BAT";
             EnemyArray[9] = "BUTTERFLY";
+            EnemyArray = EnemyArray.Where(e => e != null).ToArray();
+            EnemyNum = EnemyArray.Length;
 
             MinLevel = 7;
             MaxLevel = 11;
