@@ -86,6 +86,9 @@ namespace RPG.Area.Logic
                 PickupItemList.Add(new ItemObject("HunterItem3", PItem));
             }
 
+            if (GameLogic.GetValue("LeadersDefeated"))
+                once = true;
+
             SoundFile = 27;
             hasBattle = false;
             
