@@ -93,7 +93,7 @@ namespace RPG.Area.NPC
 
         private static Vector2 TextOffset = new Vector2(20, 20);
 
-        private static bool Moving = true;
+        private bool Moving = true;
 
         #endregion
 
