@@ -33,11 +33,6 @@ namespace RPG.PlayerUnits
                 MoveSet[3] = new LightPulse(content);
             }
             
-            MoveSet[0] = new Slash(content);
-            MoveSet[1] = new Tornado(content);
-            MoveSet[2] = new LightPulse(content);
-            MoveSet[3] = new LightPulse(content);
-            
 
             Name = "LIGHT WYRM";
             element = ELEMENT.LIGHT;
