@@ -176,7 +176,7 @@ namespace RPG.Area.NPC
                 {
                     North.heuristicCost = Math.Abs((int)goal.Coordinates.X - (int)North.Coordinates.X) + Math.Abs((int)goal.Coordinates.Y - (int)North.Coordinates.Y);
                     North.mapVal = map[(int)North.Coordinates.X, (int)North.Coordinates.Y];
-                    North.cost = current.cost + North.mapVal;
+                    North.cost = current.cost + North.mapVal + 1;
                     North.totalCost = North.heuristicCost + North.cost;
                     North.Direction = "S";
                     if (North.mapVal == 0)
@@ -228,7 +228,7 @@ namespace RPG.Area.NPC
                 {
                     East.heuristicCost = Math.Abs((int)goal.Coordinates.X - (int)East.Coordinates.X) + Math.Abs((int)goal.Coordinates.Y - (int)East.Coordinates.Y);
                     East.mapVal = map[(int)East.Coordinates.X, (int)East.Coordinates.Y];
-                    East.cost = current.cost + East.mapVal;
+                    East.cost = current.cost + East.mapVal + 1;
                     East.totalCost = East.heuristicCost + East.cost;
                     East.Direction = "E";
                     if (East.mapVal == 0)
@@ -281,7 +281,7 @@ namespace RPG.Area.NPC
                 {
                     South.heuristicCost = Math.Abs((int)goal.Coordinates.X - (int)South.Coordinates.X) + Math.Abs((int)goal.Coordinates.Y - (int)South.Coordinates.Y);
                     South.mapVal = map[(int)South.Coordinates.X, (int)South.Coordinates.Y];
-                    South.cost = current.cost + South.mapVal;
+                    South.cost = current.cost + South.mapVal + 1;
                     South.totalCost = South.heuristicCost + South.cost;
                     South.Direction = "N";
                     if (South.mapVal == 0)
@@ -333,7 +333,7 @@ namespace RPG.Area.NPC
                 {
                     West.heuristicCost = Math.Abs((int)goal.Coordinates.X - (int)West.Coordinates.X) + Math.Abs((int)goal.Coordinates.Y - (int)West.Coordinates.Y);
                     West.mapVal = map[(int)West.Coordinates.X, (int)West.Coordinates.Y];
-                    West.cost = current.cost + West.mapVal;
+                    West.cost = current.cost + West.mapVal + 1;
                     West.totalCost = West.heuristicCost + West.cost;
                     West.Direction = "W";
                     if (West.mapVal == 0)
