@@ -209,7 +209,7 @@ namespace RPG.Area.Logic
 
                     if (GlobalData.BATTLEVICTORY)
                     {
-                        NPCList.Clear();
+                        NPCList.Remove(ent1);
                         GameLogic.SetValue("GotForest4Entity");
                         RPG.PlayerUnits.NormalUnit n = new RPG.PlayerUnits.NormalUnit(content, 1, 0, -1, -1);
                         n.GrowToLevel(35, true);
