@@ -322,7 +322,7 @@ namespace RPG.Area.Logic
 						  }
 						  else
 						  {
-							  GameLogic.UnSetValue("GotIslandEntity");
+							  GameLogic.UnSetValue("Island2Entity");
 						  }
 					  }
 				  }
