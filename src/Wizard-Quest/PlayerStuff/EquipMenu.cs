@@ -79,7 +79,7 @@ namespace RPG.PlayerUnits
                             ShowSealMenu = true;
                             inputcounter = 0;
                         }
-                        else if (SelectedElement != 1)
+                        else if (SelectedElement >= 1)
                         {
                             ABILITYMENU = new AbilityMenu(content, PLAYER, UNIT);
                             ShowMoveMenu = true;
