@@ -152,6 +152,18 @@ namespace Editor.SpriteClasses.MapArea
             }
             System.IO.File.WriteAllText(@fileName2 + fileName1, theText);
 
+            //SAVE 2nd LAYER MAP
+            if (MapTiles1[0, 0].tile != null)
+            {
+                theText = "";
+                String fileNameLayer2 = "/" + file + "Layer2.txt";
+                foreach (MAPTILES e in MapTiles1)
+                {
+                    theText = theText + e.tile.Texture.File + ",";
+                }
+                System.IO.File.WriteAllText(@fileName2 + fileNameLayer2, theText);
+            }
+
             //
             theText = ""; 
             //SAVE COLLISIONS
