@@ -1411,13 +1411,16 @@ namespace RPG.BattleClasses
                 }
 
                 //lowers the targets HP by a tenth of the damage
-                if (DamageCounter < MoveDamage + 1)
+                if (DamageCounter < MoveDamage)
                 {
                     int x = MoveDamage / 10;
                     
                     
                     if (MoveDamage < 10)
                         x = 1;
+
+                    if (x > MoveDamage - DamageCounter)
+                        x = MoveDamage - DamageCounter;
                     
                     if (move.movetype == Ability.MOVETYPE.MAGICAL || move.movetype == Ability.MOVETYPE.PHYSICAL)
                     {
