@@ -75,6 +75,48 @@ namespace RPG.Tests
         }
 
         [Fact]
+        public void AHitTakesExactlyItsCalculatedDamage()
+        {
+            var game = Play.NewGame();
+            var beo = Play.Get<CPlayer>(game, "p").Party.Single();
+            var move = beo.MoveSet[0];
+            var target = game.GetUnitFromString("LION", 20, -1, -1, -1);
+            target.HP = 999;
+            target.CurrentHP = 999;
+
+            var time = new PerformMove();                   // the time battle's moves
+            var timeHit = typeof(PerformMove).GetMethod("DoDamage", BindingFlags.Instance | BindingFlags.NonPublic);
+            while (!(bool)timeHit.Invoke(time, new object[] { beo, target, move })) { }
+            Assert.Equal(999 - time.MoveDamage, target.CurrentHP);
+
+            target.CurrentHP = 999;
+            var turn = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(typeof(Battle));
+            Play.Set(turn, "DAMAGERAND", new System.Random());
+            Play.Set(turn, "EMOVE", new System.Random());
+            var turnHit = typeof(Battle).GetMethod("DoDamage", BindingFlags.Instance | BindingFlags.NonPublic);
+            for (int i = 0; i < 100; i++)
+                turnHit.Invoke(turn, new object[] { beo, target, move });
+            Assert.Equal(999 - Play.Get<int>(turn, "MoveDamage"), target.CurrentHP);
+        }
+
+        [Fact]
+        public void SealsChangeOnlyTheBattleStatsTheyName()
+        {
+            var game = Play.NewGame();
+            var unit = game.GetUnitFromString("LION", 20, -1, -1, -1);
+            int att = unit.Att, def = unit.Def, magatt = unit.MagAtt, magdef = unit.MagDef, speed = unit.Speed;
+            unit.Seal = RPG.EquipItems.EquipItemBase.getSealFromString("SPEEDSEAL");
+            unit.EnteredBattle();
+            unit.EnteredBattle();                           // a second battle
+            Assert.Equal(new[] { att, def, magatt, magdef, speed }, new[] { unit.Att, unit.Def, unit.MagAtt, unit.MagDef, unit.Speed });
+            Assert.Equal(new[] { -(att / 5), 0, -(magatt / 5), 0, speed / 5 * 2 }, new[] { unit.BattleAtt, unit.BattleDef, unit.BattleMagAtt, unit.BattleMagDef, unit.BattleSpeed });
+
+            unit.Seal = RPG.EquipItems.EquipItemBase.getSealFromString("LEADSEAL");
+            unit.EnteredBattle();
+            Assert.Equal(new[] { 0, def / 5, 0, magdef / 5, -(speed / 5) }, new[] { unit.BattleAtt, unit.BattleDef, unit.BattleMagAtt, unit.BattleMagDef, unit.BattleSpeed });
+        }
+
+        [Fact]
         public void PathfindingGoesAroundACollision()
         {
             var cols = new int[10, 10];

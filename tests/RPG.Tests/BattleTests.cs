@@ -102,5 +102,26 @@ namespace RPG.Tests
             Assert.True(RPG.Area.Logic.GameLogic.GetValue("BattleK2-1"));
             Assert.StartsWith("H-2", hunter.npc.Pages[0]);
         }
+
+        [Fact]
+        public void BattleNpcSpokenToFightsAndStaysOnItsTile()
+        {
+            var game = Play.NewGame();
+            Play.SkipIntro(game);
+            var beo = Play.Get<CPlayer>(game, "p").Party.Single();
+            beo.Att = beo.MagAtt = beo.Speed = 500;
+            beo.CurrentHP = beo.HP = 999;
+            Play.Travel(game, "K2", 41, 80);           // beside the hunter at (42, 80)
+            var hunter = Play.Get<AreaMap>(game, "maparea").mapLogic.BattleNpcList.First(b => b.LogicName == "BattleK2-1");
+            hunter.npc.Direction = hunter.npc.RIGHT;   // looking away
+            Play.Hold(game, Keys.D, 2);
+            Play.Frames(game, 30);
+            for (int i = 0; i < 20 && !Play.Get<bool>(game, "inBattle"); i++)
+                Play.Tap(game, Keys.E);
+            Assert.True(Play.Get<bool>(game, "inBattle"));
+            Fight(game);
+            Assert.True(RPG.Area.Logic.GameLogic.GetValue("BattleK2-1"));
+            Assert.Equal(new Vector2(42, 80), hunter.npc.Coord);
+        }
     }
 }

@@ -58,11 +58,14 @@ namespace RPG.Tests
             var beo = p.Party.Single();
             p.AddSeal("KNIGHTSEAL", 1);
             p.AddMoveToBag(RPG.Abilities.Ability.getMoveFromString("ROAR"), 1);
+            p.AddMoveToBag(RPG.Abilities.Ability.getMoveFromString("GLARE"), 1);
             foreach (var key in new[] { Keys.Enter, Keys.E, Keys.E,     // side menu, party, BEO
                                         Keys.S, Keys.S, Keys.E,         // its moves and seal
                                         Keys.E, Keys.E,                 // the seal slot: KNIGHTSEAL
                                         Keys.S, Keys.S, Keys.S, Keys.E, // the third move slot
-                                        Keys.E })                       // ROAR
+                                        Keys.E,                         // ROAR
+                                        Keys.W, Keys.W, Keys.E,         // the first move slot
+                                        Keys.E })                       // GLARE
             {
                 Play.Tap(game, key);
                 Play.Frames(game, 30);
@@ -71,6 +74,7 @@ namespace RPG.Tests
             Assert.False(CPlayer.SealBag.ContainsKey("KNIGHTSEAL"));
             Assert.Equal("ROAR", beo.MoveSet[2].AbilityName);
             Assert.False(CPlayer.MoveBag.ContainsKey("ROAR"));
+            Assert.Equal("GLARE", beo.MoveSet[0].AbilityName);
         }
 
         [Fact]

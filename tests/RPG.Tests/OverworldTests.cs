@@ -156,6 +156,21 @@ namespace RPG.Tests
         }
 
         [Fact]
+        public void AreasEnteredAgainAfterTheirFightsGoOnFromThere()
+        {
+            var game = Play.NewGame();
+            GameLogic.SetValue("Forest2General");         // the generals beaten, not yet spoken to again
+            Play.Travel(game, "F2", 50, 50);
+            Play.Frames(game, 30);
+            Assert.Equal("F2", Play.Get<AreaMap>(game, "maparea").MapFileName);
+
+            GameLogic.SetValue("LeadersDefeated");
+            Play.Travel(game, "HH", 50, 50);
+            Play.Frames(game, 30);
+            Assert.StartsWith("NPCLEADER1", Play.Get<AreaMap>(game, "maparea").mapLogic.NPCList.Last().Pages[0]);
+        }
+
+        [Fact]
         public void EveryAreaLoadsAndRunsItsLogic()
         {
             foreach (var name in Play.Areas)
