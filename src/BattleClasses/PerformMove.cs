@@ -148,7 +148,7 @@ namespace RPG.BattleClasses
 
                 if (DamageCounter < MoveDamage)
                 {
-                    int dmg = (int)MoveDamage / 10;
+                    int dmg = MoveDamage / 10;
 
                     if (dmg == 0)
                         dmg = 1;
@@ -163,7 +163,7 @@ namespace RPG.BattleClasses
 
                     if (Target.CurrentHP <= 0)
                     {
-                        DamageCounter = (int)MoveDamage + 1;
+                        DamageCounter = MoveDamage + 1;
                     }
 
                 }

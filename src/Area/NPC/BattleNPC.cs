@@ -70,7 +70,7 @@ namespace RPG.Area.NPC
         #region Pathfinding
         private void StartPathing(CPlayer player, int[,] Collisions)
         {
-            CPathfinding p = new CPathfinding(npc.Coord, new Vector2(player.Coord.X, player.Coord.Y), Collisions, 100, 100);
+            CPathfinding p = new CPathfinding(npc.Coord, player.Coord, Collisions, Map.AREA, Map.AREA);
             p.CalculatePath();
             MoveDirections = p.getPath();
             MoveCoords = p.getPathCoords();

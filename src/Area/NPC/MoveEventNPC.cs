@@ -56,7 +56,7 @@ namespace RPG.Area.NPC
                     CPathfinding newPath = new CPathfinding(
                         Coord,
                         Destination,
-                        Collisions, 100, 100);
+                        Collisions, Editor.SpriteClasses.MapArea.Map.AREA, Editor.SpriteClasses.MapArea.Map.AREA);
 
                     newPath.CalculatePath();
                     MoveDirections = newPath.getPath();

@@ -701,7 +701,7 @@ namespace RPG.Area.NPC
                     Collisions[(int)player.Coord.X, (int)player.Coord.Y] = 1;
                 }
 
-                CPathfinding pf = new CPathfinding(Coord, Destination, Collisions, 100, 100);
+                CPathfinding pf = new CPathfinding(Coord, Destination, Collisions, MapArea.Map.AREA, MapArea.Map.AREA);
 
                 pf.CalculatePath();
                 MoveDirections = pf.getPath();
