@@ -24,18 +24,18 @@ namespace RPG.Area.Logic
             string attDir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             string attABS = System.IO.Path.Combine(attDir, FilePath);
 
-            string[] test = System.IO.File.ReadAllLines(attABS);
+            string[] lines = System.IO.File.ReadAllLines(attABS);
 
-            foreach (string s in test)
+            foreach (string s in lines)
             {
                 string[] splitStr = s.Split(' ');
                 LogicDictionary.Add(splitStr[0], Convert.ToBoolean(Convert.ToInt32(splitStr[1])));
             }
 
             attABS = System.Environment.CurrentDirectory + "/DATA/GAMEDATA/DataDefault.rpg";
-            test = System.IO.File.ReadAllLines(attABS);
+            lines = System.IO.File.ReadAllLines(attABS);
 
-            foreach (string s in test)
+            foreach (string s in lines)
             {
                 string[] splitStr = s.Split(' ');
                 if (!LogicDictionary.ContainsKey(splitStr[0]))
@@ -51,9 +51,9 @@ namespace RPG.Area.Logic
             LogicDictionary = new Dictionary<string, bool>();           
             string attABS = System.Environment.CurrentDirectory + "/DATA/GAMEDATA/DataDefault.rpg";
 
-            string[] test = System.IO.File.ReadAllLines(attABS);
+            string[] lines = System.IO.File.ReadAllLines(attABS);
 
-            foreach (string s in test)
+            foreach (string s in lines)
             {
                 string[] splitStr = s.Split(' ');
                 LogicDictionary.Add(splitStr[0], Convert.ToBoolean(Convert.ToInt32(splitStr[1])));
