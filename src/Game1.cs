@@ -881,6 +881,9 @@ namespace RPG
             catch
             {
                 LOGMESSAGE("SHIT BE LOADING CRAZY LIKE YO");
+                Content.UnloadAssets(new[] { "Music/boss", "Music/boss1" });
+                LoadMenu();
+                return;
             }
         }
         manager.AddSprite(p.playerSprite);

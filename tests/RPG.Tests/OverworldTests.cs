@@ -34,7 +34,7 @@ namespace RPG.Tests
         }
 
         [Fact]
-        public void ContinueWithoutASaveStaysOnTheTitleMenu()
+        public void ContinueWithoutAWholeSaveStaysOnTheTitleMenu()
         {
             File.Delete(Play.SaveFile);
             var game = Play.Start();
@@ -43,6 +43,11 @@ namespace RPG.Tests
             Play.Tap(game, Keys.E);
             Play.Frames(game, 60);
             Assert.True(Play.Get<bool>(game, "FRONTEND"));
+            File.WriteAllLines(Play.SaveFile, new[] { "MENUMAP", "18" });   // a damaged save goes back to the title
+            Play.Tap(game, Keys.E);
+            Play.Frames(game, 60);
+            Assert.True(Play.Get<bool>(game, "FRONTEND"));
+            File.Delete(Play.SaveFile);
         }
 
         [Fact]
